@@ -14,8 +14,8 @@ public struct Vector3
     public static Vector3 zero => new Vector3(0, 0, 0);
     public Vector3 normalized => this * (1 / MathF.Sqrt(x * x + y * y + z * z));
     public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
-    public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+    public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 }
 
 public static class Mathf
