@@ -4,8 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using TMPro;
 
-// Hace la parte del anfitrión (Unity): define las capas, construye las dos escenas en código
-// con los campos que pondría el Inspector y ejecuta fotogramas según los comandos escritos.
+// Hace la parte del anfitrión (Unity): construye las escenas como el Inspector y corre fotogramas según los comandos.
 public static class Programa
 {
     public static GameObject bola, pala1, pala2, pausa1, pausa2;
@@ -67,7 +66,7 @@ public static class Programa
         return componente;
     }
 
-    // correr N corre N fotogramas; clic X Y, esc, eje NOMBRE VALOR y lo demás, uno.
+    // correr N: N fotogramas; lo demás, uno.
     public static void Ejecutar(params string[] comando)
     {
         if (comando[0] == "clic")

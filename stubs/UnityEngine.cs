@@ -1,5 +1,4 @@
-// Sustituto de Unity, no el motor: solo los miembros que llaman los scripts y el anfitrión,
-// y la parte del motor en cada fotograma (Motor.Paso).
+// Sustituto de Unity, no el motor: los miembros que se llaman y la parte del motor en cada fotograma (Motor.Paso).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -135,6 +134,7 @@ public class Rigidbody : Component
 public class Collision
 {
     public GameObject gameObject;
+    public Vector3 relativeVelocity;
     public Transform transform => gameObject.transform;
 }
 
@@ -166,7 +166,6 @@ public static class Physics
     }
 }
 
-// La parte del motor en cada fotograma.
 public static class Motor
 {
     public static void Paso(float segundos)
@@ -191,9 +190,12 @@ public static class Motor
             cuerpo.tocando = Activos<BoxCollider>(escena).Where(c => c != caja && c.Toca(caja.transform.position, caja.size)).ToList();
             foreach (BoxCollider otra in cuerpo.tocando.Except(antes))
             {
+                // Unity resuelve el choque (sin rebote) antes de avisar.
+                Vector3 v = cuerpo.linearVelocity, t = otra.size;
+                cuerpo.linearVelocity = t.x < t.y && t.x < t.z ? new Vector3(0, v.y, v.z) : t.y < t.z ? new Vector3(v.x, 0, v.z) : new Vector3(v.x, v.y, 0);
                 foreach (MonoBehaviour script in cuerpo.gameObject.componentes.OfType<MonoBehaviour>())
                 {
-                    Llamar(script, "OnCollisionEnter", new Collision { gameObject = otra.gameObject });
+                    Llamar(script, "OnCollisionEnter", new Collision { gameObject = otra.gameObject, relativeVelocity = v * -1 });
                 }
             }
         }

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Cada prueba carga su escena con el código del programa y la lleva con sus comandos.
 public class PruebasJuego
 {
     static PruebasJuego()

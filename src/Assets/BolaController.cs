@@ -59,7 +59,7 @@ public class BolaController : MonoBehaviour
             velocidadInicial += 0.11f; // Incremento progresivo
 
             // Ajustar la dirección y reflejar en Z
-            Vector3 nuevaDireccion = new Vector3(direccionEjeX * 0.5f, direccionEjeY * 1.5f, -rb.linearVelocity.z).normalized;
+            Vector3 nuevaDireccion = new Vector3(direccionEjeX * 0.5f, direccionEjeY * 1.5f, collision.relativeVelocity.z).normalized;
 
             // Aplicar velocidad en la dirección calculada con el componente X
             rb.linearVelocity = nuevaDireccion * velocidadInicial;
@@ -82,7 +82,7 @@ public class BolaController : MonoBehaviour
         else if (collision.gameObject.CompareTag("Pared"))
         {
             // Rebota en Y cuando colisiona con una pared
-            rb.linearVelocity = new Vector3(rb.linearVelocity.x, -rb.linearVelocity.y, rb.linearVelocity.z);
+            rb.linearVelocity = new Vector3(rb.linearVelocity.x, collision.relativeVelocity.y, rb.linearVelocity.z);
         }
     
     }
