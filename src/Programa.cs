@@ -66,7 +66,6 @@ public static class Programa
         return componente;
     }
 
-    // correr N: N fotogramas; lo demás, uno.
     public static void Ejecutar(params string[] comando)
     {
         if (comando[0] == "clic")

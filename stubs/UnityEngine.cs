@@ -49,7 +49,7 @@ public static class Input
     public static bool botonIzquierdo, teclaEscape;
     public static Dictionary<string, float> ejes = new();
     public static bool GetMouseButtonDown(int boton) => boton == 0 && botonIzquierdo;
-    public static bool GetKeyDown(KeyCode tecla) => tecla == KeyCode.Escape && teclaEscape;
+    public static bool GetKeyDown(KeyCode tecla) => teclaEscape;
     public static float GetAxis(string nombre) => ejes.GetValueOrDefault(nombre);
 }
 
@@ -66,7 +66,7 @@ public class Texture2D { }
 public class GameObject
 {
     public static List<GameObject> objetos = new();
-    public string name, tag;
+    public string tag;
     public int layer;
     public bool activeSelf = true;
     public readonly Transform transform;
@@ -74,7 +74,6 @@ public class GameObject
 
     public GameObject(string name)
     {
-        this.name = name;
         transform = AddComponent<Transform>();
         objetos.Add(this);
     }
