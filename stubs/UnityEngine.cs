@@ -187,11 +187,13 @@ public static class Motor
             BoxCollider caja = cuerpo.GetComponent<BoxCollider>();
             List<BoxCollider> antes = cuerpo.tocando;
             cuerpo.tocando = Activos<BoxCollider>(escena).Where(c => c != caja && c.Toca(caja.transform.position, caja.size)).ToList();
-            foreach (BoxCollider otra in cuerpo.tocando.Except(antes))
+            List<BoxCollider> nuevas = cuerpo.tocando.Except(antes).ToList();
+            Vector3 v = cuerpo.linearVelocity;
+            // Unity resuelve los choques (sin rebote) antes de avisar.
+            cuerpo.linearVelocity = nuevas.Select(c => c.size).Aggregate(v, (w, t) =>
+                t.x < t.y && t.x < t.z ? new Vector3(0, w.y, w.z) : t.y < t.z ? new Vector3(w.x, 0, w.z) : new Vector3(w.x, w.y, 0));
+            foreach (BoxCollider otra in nuevas)
             {
-                // Unity resuelve el choque (sin rebote) antes de avisar.
-                Vector3 v = cuerpo.linearVelocity, t = otra.size;
-                cuerpo.linearVelocity = t.x < t.y && t.x < t.z ? new Vector3(0, v.y, v.z) : t.y < t.z ? new Vector3(v.x, 0, v.z) : new Vector3(v.x, v.y, 0);
                 foreach (MonoBehaviour script in cuerpo.gameObject.componentes.OfType<MonoBehaviour>())
                 {
                     Llamar(script, "OnCollisionEnter", new Collision { gameObject = otra.gameObject, relativeVelocity = v * -1 });
